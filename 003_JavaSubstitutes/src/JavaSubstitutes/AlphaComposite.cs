@@ -1,0 +1,5 @@
+namespace JavaSubstitutes {
+    public class AlphaComposite {
+        public static readonly int Src = 0;
+    }
+}

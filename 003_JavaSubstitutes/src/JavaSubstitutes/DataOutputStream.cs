@@ -1,0 +1,4 @@
+namespace JavaSubstitutes {
+    public class DataOutputStream {
+    }
+}

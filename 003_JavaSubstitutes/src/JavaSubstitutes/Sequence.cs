@@ -1,0 +1,6 @@
+namespace JavaSubstitutes
+{
+    public class Sequence
+    {
+    }
+}

@@ -1,0 +1,5 @@
+namespace JavaSubstitutes {
+    public class Transparency {
+        public static object BITMASK = null;
+    }
+}

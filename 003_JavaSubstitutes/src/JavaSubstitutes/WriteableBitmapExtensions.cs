@@ -92,8 +92,8 @@ namespace JavaSubstitutes {
             };
 
             img.SizeChanged += (sender, args) => {
-                bmp = new WriteableBitmap(10, 10);
-                bmp.drawImage(img, 10, 10);
+                bmp = new WriteableBitmap((int)sourceWidth, (int)sourceHeight);
+                bmp.drawImage(img, 0, 0);
                 bmp.Invalidate();
                 layoutRoot.Children.Remove(img);
                 loaded(state, bmp);

@@ -19,9 +19,10 @@ namespace System.Windows.Media.Imaging {
 
         // Fills from (x1, y1) up to, not including, (x2, y2).
         public static void FillRectangle(this WriteableBitmap bmp, int x1, int y1, int x2, int y2, Color color) {
+            int pixel = WriteableBitmap.ToPixel(color);
             for (int y = Math.Max(y1, 0); y < Math.Min(y2, bmp.PixelHeight); y++) {
                 for (int x = Math.Max(x1, 0); x < Math.Min(x2, bmp.PixelWidth); x++) {
-                    bmp.Pixels[y * bmp.PixelWidth + x] = WriteableBitmap.ToPixel(color);
+                    bmp.Pixels[y * bmp.PixelWidth + x] = pixel;
                 }
             }
         }

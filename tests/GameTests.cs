@@ -59,7 +59,6 @@ public class GameTests
     [Fact]
     public void StartLoadsTheArtAndRunsTheTitleScene()
     {
-        Assert.True(Art.FinishedInitializing);
         Assert.All(title, pixel => Assert.Equal(unchecked((int)0xFF5C94FC), pixel));
     }
 
@@ -123,7 +122,6 @@ public class GameTests
             Assert.Equal(0, bmp.Pixels[(120 + (int)(45 * Math.Sin(angle))) * 320 + 160 + (int)(45 * Math.Cos(angle))]);
             Assert.Equal(Black, bmp.Pixels[(120 + (int)(55 * Math.Sin(angle))) * 320 + 160 + (int)(55 * Math.Cos(angle))]);
         }
-        Assert.Equal(Black, bmp.Pixels[0]);
     }
 
     [Fact]

@@ -24,14 +24,15 @@ public class JavaSubstitutesTests
     }
 
     [Fact]
-    public void DrawImageDrawsAtItsPlaceAndMirrorsForANegativeWidth()
+    public void DrawImageDrawsAtItsPlaceMirrorsForANegativeWidthAndCropsOffTheEdge()
     {
-        var bmp = new WriteableBitmap(6, 4);
+        var bmp = new WriteableBitmap(6, 6);
         var img = new Image { Source = new BitmapImage { UriSource = Png() } };
         bmp.drawImage(img, 2, 0);
         bmp.drawImage(img, 0, 2, -4, 2);
-        int[] row = { 0, 0, Red, Red, Blue, Blue }, mirrored = { Blue, Blue, Red, Red, 0, 0 };
-        Assert.Equal(row.Concat(row).Concat(mirrored).Concat(mirrored), bmp.Pixels);
+        bmp.drawImage(img, -2, 4, 4, 2);
+        int[] row = { 0, 0, Red, Red, Blue, Blue }, mirrored = { Blue, Blue, Red, Red, 0, 0 }, cropped = { Blue, Blue, 0, 0, 0, 0 };
+        Assert.Equal(row.Concat(row).Concat(mirrored).Concat(mirrored).Concat(cropped).Concat(cropped), bmp.Pixels);
     }
 
     [Fact]

@@ -1,5 +1,5 @@
-// Stands in for the browser's Silverlight plug-in: starts the app, runs its dispatcher,
-// shows its page in a 320 x 240 window and passes it the keys and the left mouse button.
+// Stands in for the browser's Silverlight plug-in: a 320 x 240 window that runs the app,
+// shows its page and passes it keys and left clicks.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;

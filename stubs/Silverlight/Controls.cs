@@ -32,7 +32,7 @@ namespace System.Windows.Controls {
         public event EventHandler<ExceptionRoutedEventArgs> ImageFailed;
         public event EventHandler SizeChanged;
 
-        // Once its bitmap has loaded the image has its size (SizeChanged), or it fails (ImageFailed).
+        // SizeChanged once its bitmap has loaded, or ImageFailed.
         public ImageSource Source {
             get { return source; }
             set {

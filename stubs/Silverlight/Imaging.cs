@@ -50,12 +50,13 @@ namespace System.Windows.Media.Imaging {
         public void Invalidate() {
         }
 
-        // Draws an Image's bitmap, and the content of a control or panel, over the pixels; a scale of -1 mirrors it.
+        // Draws an Image's bitmap, and what a control or panel holds, scaled about the transform's center.
         public void Render(UIElement element, Transform transform) {
             var source = (element as Image)?.Source as BitmapSource;
             var scale = transform as ScaleTransform ?? new ScaleTransform();
             if (source != null) {
-                Draw(source, new Rect(0, 0, source.PixelWidth, source.PixelHeight), 0, 0, scale.ScaleX < 0, scale.ScaleY < 0);
+                Draw(source, new Rect(0, 0, source.PixelWidth, source.PixelHeight), (int)(scale.CenterX * (1 - scale.ScaleX)),
+                    (int)(scale.CenterY * (1 - scale.ScaleY)), scale.ScaleX < 0, scale.ScaleY < 0);
             }
             foreach (UIElement child in element.VisualChildren) {
                 Render(child, transform);
@@ -65,10 +66,9 @@ namespace System.Windows.Media.Imaging {
         internal void Draw(BitmapSource source, Rect region, int x, int y, bool mirrorX, bool mirrorY) {
             for (int i = 0; i < (int)region.Width * (int)region.Height; i++) {
                 int dx = i % (int)region.Width, dy = i / (int)region.Width;
-                int sourceX = (int)region.X + (mirrorX ? (int)region.Width - 1 - dx : dx);
-                int sourceY = (int)region.Y + (mirrorY ? (int)region.Height - 1 - dy : dy);
+                int sourceX = (int)region.X + dx, sourceY = (int)region.Y + dy;
                 if (sourceX >= 0 && sourceY >= 0 && sourceX < source.PixelWidth && sourceY < source.PixelHeight) {
-                    Blend(x + dx, y + dy, source.Pixels[sourceY * source.PixelWidth + sourceX]);
+                    Blend(mirrorX ? x - 1 - dx : x + dx, mirrorY ? y - 1 - dy : y + dy, source.Pixels[sourceY * source.PixelWidth + sourceX]);
                 }
             }
         }

@@ -27,6 +27,7 @@ namespace System.Windows.Media {
     public class ScaleTransform : Transform {
         public double ScaleX { get; set; } = 1;
         public double ScaleY { get; set; } = 1;
+        public double CenterX, CenterY;
     }
 
     public class ImageSource : DependencyObject {

@@ -46,7 +46,7 @@ namespace System.Windows {
         }
     }
 
-    public enum Visibility { Visible, Collapsed }
+    public enum Visibility { Visible }
 
     public class UIElement : DependencyObject {
         public Visibility Visibility { get; set; }
@@ -58,7 +58,7 @@ namespace System.Windows {
             get { return new UIElement[0]; }
         }
 
-        // The plug-in raises input on the page; it reaches LayoutRoot and all below, as Silverlight's routing would.
+        // Input on the page reaches all below it, as Silverlight's routing would.
         public void Raise(RoutedEventArgs e, bool isDown) {
             var key = e as KeyEventArgs;
             if (key == null) {

@@ -1,4 +1,4 @@
-// Stands in for Silverlight's System.Windows.Threading: one dispatcher, run by the plug-in (the host).
+// Stands in for Silverlight's System.Windows.Threading: one dispatcher, run by the host.
 using System.Collections.Generic;
 
 namespace System.Windows.Threading {

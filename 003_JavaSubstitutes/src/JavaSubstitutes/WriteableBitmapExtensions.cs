@@ -38,7 +38,7 @@ namespace JavaSubstitutes {
             wbmp.Invalidate();
             ScaleTransform st = null;
             if (width < 0 || height < 0) {
-                st = new ScaleTransform();
+                st = new ScaleTransform {CenterX = img.ActualWidth / 2, CenterY = img.ActualHeight / 2};
                 if (width < 0) {
                     st.ScaleX = -1;
                     width *= -1;
@@ -50,20 +50,23 @@ namespace JavaSubstitutes {
                 }
             }
 
+            int cropX = 0, cropY = 0;
             if (x < 0 || y < 0) {
                 if (x < 0) {
                     width += x; //x is negativ so it will actually subtract
+                    cropX = -x;
                     x = 0;
                 }
 
                 if (y < 0) {
                     height += y; //y is negativ so it will actually subtract
+                    cropY = -y;
                     y = 0;
                 }
             }
             WriteableBitmap tmp = new WriteableBitmap((int)img.ActualWidth, (int)img.ActualHeight);
             tmp.Render(img, st);
-            tmp = tmp.Crop(0, 0, width, height);
+            tmp = tmp.Crop(cropX, cropY, width, height);
             tmp.Invalidate();
             wbmp.drawImage(tmp, x, y);
             tmp.Invalidate();

@@ -6,8 +6,8 @@ namespace JavaSubstitutes {
             this.Format = format;
         }
 
-        public string format(int p) {
-            return p.ToString();
+        public string format(int number) {
+            return number.ToString();
         }
     }
 }

@@ -2,7 +2,7 @@ using System;
 
 namespace JavaSubstitutes {
     public static class RandomExtensions {
-        public static int nextint(this Random r) {
+        public static int nextInt(this Random r) {
             return r.Next();
         }
 

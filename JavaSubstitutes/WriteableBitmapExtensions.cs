@@ -91,7 +91,7 @@ namespace JavaSubstitutes {
             var img = new Image {Visibility = Visibility.Visible};
             WriteableBitmap bmp;
             img.ImageFailed += (sender, args) => {
-                System.Diagnostics.Debug.WriteLine("failed");
+                Debug.WriteLine("failed");
             };
 
             img.SizeChanged += (sender, args) => {
